@@ -1,4 +1,4 @@
-// The player's jobs, through the host's scene and events.
+// The player's jobs, through the host's events.
 using System.Linq;
 using Xunit;
 
@@ -31,7 +31,7 @@ public class PlayerTests
     public void LandingDisarmsTheDoubleJumpAndLeavingStopsTheDust()
     {
         Expect("flags , jumpdust True", "land", "jump", "leave", "jump", "land");
-        Expect("flags , jumpdust False", "leave", "jump");
+        Expect("flags , jumpdust False", "jump", "leave", "land", "leave", "jump");
     }
 
     [Fact]
