@@ -6,7 +6,7 @@ public class PlayerMovement : MonoBehaviour
     Vector2 moveInput;
     Rigidbody2D myRigidBody;
     Animator myAnimator;
-    CapsuleCollider2D myCapsuleColider;
+    CapsuleCollider2D myCapsuleCollider;
     bool canDoubleJump;
     [SerializeField] float moveSpeed = 5f;
     [SerializeField] float jumpSpeed = 7f;
@@ -17,7 +17,7 @@ public class PlayerMovement : MonoBehaviour
     {
         myRigidBody = GetComponent<Rigidbody2D>();
         myAnimator = GetComponent<Animator>();
-        myCapsuleColider = GetComponent<CapsuleCollider2D>();
+        myCapsuleCollider = GetComponent<CapsuleCollider2D>();
     }
 
     void Update()
@@ -34,7 +34,7 @@ public class PlayerMovement : MonoBehaviour
     {
         // A grounded press always jumps and arms one extra mid-air jump; the air branch also
         // requires value.isPressed.
-        if (myCapsuleColider.IsTouchingLayers(LayerMask.GetMask("Ground")))
+        if (myCapsuleCollider.IsTouchingLayers(LayerMask.GetMask("Ground")))
         {
             Jump();
             canDoubleJump = true;
@@ -67,7 +67,7 @@ public class PlayerMovement : MonoBehaviour
         myAnimator.SetBool("isRunnig", isRunnig);
         // Despite its name this flag is true only when touching the Ground layer, so dust trails
         // appear only while running on the ground.
-        bool playerHasHorizonatalSpeed = myCapsuleColider.IsTouchingLayers(LayerMask.GetMask("Ground"));
+        bool playerHasHorizonatalSpeed = myCapsuleCollider.IsTouchingLayers(LayerMask.GetMask("Ground"));
         if (isRunnig && playerHasHorizonatalSpeed)
         {
             CreateFollowDust();
