@@ -23,7 +23,7 @@ public class PlayerMovement : MonoBehaviour
     void Update()
     {
         Run();
-        FliprSprite();
+        FlipSprite();
     }
     void OnMove(InputValue value)
     {
@@ -74,7 +74,7 @@ public class PlayerMovement : MonoBehaviour
         }
         else StopFollowDust();
     }
-    void FliprSprite()
+    void FlipSprite()
     {
         if (Mathf.Abs(myRigidBody.velocity.x) > Mathf.Epsilon)
         {
