@@ -65,10 +65,8 @@ public class PlayerMovement : MonoBehaviour
         myRigidBody.velocity = playVelocity;
         bool isRunnig = Mathf.Abs(myRigidBody.velocity.x) > Mathf.Epsilon;
         myAnimator.SetBool("isRunnig", isRunnig);
-        // Despite its name this flag is true only when touching the Ground layer, so dust trails
-        // appear only while running on the ground.
-        bool playerHasHorizonatalSpeed = myCapsuleCollider.IsTouchingLayers(LayerMask.GetMask("Ground"));
-        if (isRunnig && playerHasHorizonatalSpeed)
+        bool isOnGround = myCapsuleCollider.IsTouchingLayers(LayerMask.GetMask("Ground"));
+        if (isRunnig && isOnGround)
         {
             CreateFollowDust();
         }
