@@ -63,10 +63,10 @@ public class PlayerMovement : MonoBehaviour
         // jumps and falls continue while running.
         Vector2 playVelocity = new Vector2(moveInput.x * moveSpeed, myRigidBody.velocity.y);
         myRigidBody.velocity = playVelocity;
-        bool isRunnig = Mathf.Abs(myRigidBody.velocity.x) > Mathf.Epsilon;
-        myAnimator.SetBool("isRunnig", isRunnig);
+        bool isRunning = Mathf.Abs(myRigidBody.velocity.x) > Mathf.Epsilon;
+        myAnimator.SetBool("isRunnig", isRunning);
         bool isOnGround = myCapsuleCollider.IsTouchingLayers(LayerMask.GetMask("Ground"));
-        if (isRunnig && isOnGround)
+        if (isRunning && isOnGround)
         {
             CreateFollowDust();
         }
