@@ -61,8 +61,8 @@ public class PlayerMovement : MonoBehaviour
     {
         // Only the horizontal speed comes from input; keeping the current vertical velocity lets
         // jumps and falls continue while running.
-        Vector2 playVelocity = new Vector2(moveInput.x * moveSpeed, myRigidBody.velocity.y);
-        myRigidBody.velocity = playVelocity;
+        Vector2 playerVelocity = new Vector2(moveInput.x * moveSpeed, myRigidBody.velocity.y);
+        myRigidBody.velocity = playerVelocity;
         bool isRunning = Mathf.Abs(myRigidBody.velocity.x) > Mathf.Epsilon;
         myAnimator.SetBool("isRunnig", isRunning);
         bool isOnGround = myCapsuleCollider.IsTouchingLayers(LayerMask.GetMask("Ground"));
